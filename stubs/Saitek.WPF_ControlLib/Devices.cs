@@ -19,6 +19,7 @@ namespace Saitek.Devices
 
         internal static readonly Version DriverVersion = new Version(1, 0, 0, 0);
         internal static string Profile;
+
         /// <summary>
         /// Each report's value (byte 1) by its id (byte 0).
         /// </summary>
