@@ -288,10 +288,10 @@ namespace OfficeRATM
             switch (e.PackageType)
             {
                 case PackageUpdate.PackageType.Driver:
-                    m_softwareUpdateFound = e.UpdateAvaiable;
+                    m_driverUpdateFound = e.UpdateAvaiable;
                     break;
                 case PackageUpdate.PackageType.Software:
-                    m_driverUpdateFound = e.UpdateAvaiable;
+                    m_softwareUpdateFound = e.UpdateAvaiable;
                     break;
             }
 

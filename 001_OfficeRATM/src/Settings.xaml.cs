@@ -216,10 +216,13 @@ namespace OfficeRATM
         
         /// <summary>
         /// Hands the same handle to the dpi, LED sleep and power saving pages. A null handle also
-        /// stops battery reads and resets the level to 0.
+        /// stops battery reads and resets the level to 0. The handle it replaces is disposed.
         /// </summary>
         void SetDataDevice(HidDevice device)
         {
+            if (m_dataDevice != null && m_dataDevice != device)
+                m_dataDevice.Dispose();
+
             m_dataDevice = device;
             w_dpi.Device = m_dataDevice;
             w_ledSleepTimer.Device = m_dataDevice;
