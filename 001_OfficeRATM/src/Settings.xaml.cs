@@ -23,7 +23,7 @@ namespace OfficeRATM
         const int BATTEY_UPDATE_INTERVAL_SECONDS = 60;
 
         public event EventHandler BatteryUpdate;
-        private int s_batteryLevel;
+        private int m_batteryLevel;
 
         HidDevice m_dataDevice;        
         DpiDevice m_dpiDevice;
@@ -44,11 +44,11 @@ namespace OfficeRATM
         /// </summary>
         public int BatteryLevel
         {
-            get { return s_batteryLevel; }
+            get { return m_batteryLevel; }
 
             private set 
             { 
-                s_batteryLevel = value;
+                m_batteryLevel = value;
                 if (BatteryUpdate != null)
                     BatteryUpdate(this, null);
             }
